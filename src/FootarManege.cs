@@ -257,6 +257,7 @@ public class FootarManege : MonoBehaviour{
 
         Startext.text = PlayerPrefs.GetInt("star", 30).ToString();
         Scoretext.text = Score.ToString();
+        BoxCallText.text = GameControll.BoxCallCount.ToString();
         BestScoretext.text = "Best Score:" + BestScore; // best score
         // Written every frame so the hit count survives a quit without waiting for a volley save.
         PlayerPrefs.SetInt("BoxCallCount", GameControll.BoxCallCount);

@@ -35,10 +35,10 @@ public class SettingWindows : MonoBehaviour {
 
 		// A missing key reads as 1, so music starts playing on the first run.
 		if (PlayerPrefs.GetInt ("MV" , 1) == 1) {
+			Mvolume = 1 ;
 			FindObjectOfType<AudioManager>().MPlay ("BG");
 			M_btn.image.sprite = M_on;
 			flag_m = false;
-			Mvolume = 1 ;
 
 		} else {
 			M_btn.image.sprite = M_off;
