@@ -94,15 +94,16 @@ public static class Program {
 
 	public static string Screen () {
 		List<GameObject> board = Board () ;
+		List<Text> labels = board.Select (Label).ToList () ;
 		List<string> lines = new List<string> { "scene " + Engine.scene } ;
-		lines.AddRange (Live<Text> ().Where (t => !board.Select (Label).Contains (t)).Select (t => t.gameObject.name + ": " + t.text)) ;
+		lines.AddRange (Live<Text> ().Where (t => !labels.Contains (t)).Select (t => t.gameObject.name + ": " + t.text)) ;
 		lines.AddRange (Live<TextMesh> ().Select (t => t.gameObject.name + ": " + t.text)) ;
 		lines.AddRange (Live<Button> ().Select (b => "[" + b.gameObject.name + "]" + (b.interactable ? "" : " (off)"))) ;
 		lines.AddRange (Live<Slider> ().Select (s => s.gameObject.name + " = " + s.value)) ;
 		lines.Add ("balls: " + Balls ().Count) ;
 		for (int i = 0; i < board.Count; i++) {
 			Vector3 p = board[i].transform.position ;
-			lines.Add (i + " " + board[i].tag + (Label (board[i]) == null ? "" : " " + Label (board[i]).text) + " at " + p.x.ToString ("0.###") + " " + p.y.ToString ("0.###")) ;
+			lines.Add (i + " " + board[i].tag + (labels[i] == null ? "" : " " + labels[i].text) + " at " + p.x.ToString ("0.###") + " " + p.y.ToString ("0.###")) ;
 		}
 		return string.Join ("\n", lines) ;
 	}

@@ -222,8 +222,11 @@ namespace UnityEngine {
 			}
 		}
 
+		// The file is written only when a value changes.
 		static void Set (string key, string value) {
-			Prefs[key] = value ;
+			if (Prefs.TryGetValue (key, out string old) && old == value)
+				return ;
+			prefs[key] = value ;
 			File.WriteAllLines (path, prefs.Select (p => p.Key + "=" + p.Value)) ;
 		}
 
