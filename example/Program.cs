@@ -54,8 +54,9 @@ public static class Program {
 				}
 				break ;
 			case "land":
+				GameObject floor = Object.FindObjectOfType<FootarManege> ().gameObject ;
 				foreach (GameObject ball in Balls ()) {
-					Engine.Touch (ball, Object.FindObjectOfType<FootarManege> ().gameObject) ;
+					Engine.Touch (ball, floor) ;
 					Engine.Frame () ;
 				}
 				break ;

@@ -38,7 +38,7 @@ namespace UnityEngine {
 			loading = true ;
 			scenes[index] () ;
 			loading = false ;
-			foreach (GameObject g in objects.ToList ())
+			foreach (GameObject g in objects.Where (g => g.transform.parent is null).ToList ())
 				Wake (g) ;
 		}
 
