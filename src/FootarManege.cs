@@ -110,12 +110,12 @@ public class FootarManege : MonoBehaviour{
         if (SaveLoad.savedGames.Count > 0){
 
             for (int i = 0; i < SaveLoad.savedGames.Count; i++){
-                GameObject empty = (GameObject) Instantiate(Row);
+                GameObject empty = Instantiate(Row);
                 empty.transform.position = new Vector2(0, SaveLoad.savedGames[i].Y);
                 for (int j = 0; j < SaveLoad.savedGames[i].ChildList.Count; j++){
 
                     if (SaveLoad.savedGames[i].ChildList[j].Tag == "Dusman"){
-                        GameObject EenyClone = (GameObject)Instantiate(Emey);
+                        GameObject EenyClone = Instantiate(Emey);
                         EenyClone.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
                         EenyClone.transform.Find("Canvas").GetComponentInChildren<Text>().text = SaveLoad.savedGames[i].ChildList[j].Value;
                         EenyClone.GetComponent<SpriteRenderer>().color = SetColor(SaveLoad.savedGames[i].ChildList[j].Color);
@@ -124,22 +124,22 @@ public class FootarManege : MonoBehaviour{
                         EenyClone.transform.SetParent(empty.transform);
                     }
                     else if (SaveLoad.savedGames[i].ChildList[j].Tag == "PB"){
-                        GameObject PBClone = (GameObject) Instantiate(PlushBall);
+                        GameObject PBClone = Instantiate(PlushBall);
                         PBClone.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
                         PBClone.transform.SetParent(empty.transform);
                     }
                     else if (SaveLoad.savedGames[i].ChildList[j].Tag == "DBall"){
-                        GameObject RandomBallClone = (GameObject) Instantiate(RundomBall);
+                        GameObject RandomBallClone = Instantiate(RundomBall);
                         RandomBallClone.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
                         RandomBallClone.transform.SetParent(empty.transform);
                     }
                     else if (SaveLoad.savedGames[i].ChildList[j].Tag == "Star"){
-                        GameObject StarClone = (GameObject) Instantiate(star);
+                        GameObject StarClone = Instantiate(star);
                         StarClone.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
                         StarClone.transform.SetParent(empty.transform);
                     }
                     else if (SaveLoad.savedGames[i].ChildList[j].Tag == "BouncBoll"){
-                        GameObject bouncClone = (GameObject) Instantiate(BouncBall);
+                        GameObject bouncClone = Instantiate(BouncBall);
                         bouncClone.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
                         bouncClone.transform.SetParent(empty.transform);
                     }
@@ -390,7 +390,7 @@ public class FootarManege : MonoBehaviour{
 
 
 
-        GameObject EmptyRow = (GameObject) Instantiate(Row); //instantiate row object
+        GameObject EmptyRow = Instantiate(Row); //instantiate row object
         EmptyRow.transform.position = new Vector2(0, 3.8f); // empty row position
         List<int> Randomcontrollar = new List<int>();//randomisation ka code hai
 
@@ -407,7 +407,7 @@ public class FootarManege : MonoBehaviour{
             int BoxValue = Random.Range(0, 15);//random between 0 to 14
             if (DemoEemy){
                 DemoEemy = false; 
-                GameObject EemyClone = (GameObject) Instantiate(Emey);
+                GameObject EemyClone = Instantiate(Emey);
                 EemyClone.transform.position = pos[Randompos];
                 Animator anim1 = EemyClone.GetComponent<Animator>();
                 anim1.Play("CreatePrefabsAnim");
@@ -421,14 +421,14 @@ public class FootarManege : MonoBehaviour{
                
                 DemoPBall = false;
                 MaxValue++;
-                GameObject PlushBallClone = (GameObject) Instantiate(PlushBall);
+                GameObject PlushBallClone = Instantiate(PlushBall);
                 PlushBallClone.transform.position = pos[Randompos];
                 PlushBallClone.transform.SetParent(EmptyRow.transform);
 
             }
              else if (BoxValue == 1 || BoxValue == 3 || BoxValue == 4 || BoxValue == 8 || BoxValue == 10 || BoxValue == 11 ||
                           BoxValue == 12 || BoxValue == 14 || BoxValue == 15 || BoxValue == 9 || BoxValue == 13 || BoxValue == 2){
-                GameObject EemyClone = (GameObject) Instantiate(Emey); //Objetc instantaite for Enemey prefabs
+                GameObject EemyClone = Instantiate(Emey); //Objetc instantaite for Enemey prefabs
                 EemyClone.transform.position = pos[Randompos];
                 Animator anim1 = EemyClone.GetComponent<Animator>();
                 anim1.Play("CreatePrefabsAnim");
@@ -438,17 +438,17 @@ public class FootarManege : MonoBehaviour{
 
                     }
             else if (BoxValue == 5){
-                GameObject BouncBallClone = (GameObject) Instantiate(BouncBall);
+                GameObject BouncBallClone = Instantiate(BouncBall);
                 BouncBallClone.transform.position = pos[Randompos];
                 BouncBallClone.transform.SetParent(EmptyRow.transform);
             }
             else if (BoxValue == 6){
-                GameObject ramdballclone = (GameObject) Instantiate(RundomBall);
+                GameObject ramdballclone = Instantiate(RundomBall);
                 ramdballclone.transform.position = pos[Randompos];
                 ramdballclone.transform.SetParent(EmptyRow.transform);
             }
             else if (BoxValue == 7){
-                GameObject StarClone = (GameObject) Instantiate(star);
+                GameObject StarClone = Instantiate(star);
                 StarClone.transform.position = pos[Randompos];
                 StarClone.transform.SetParent(EmptyRow.transform);
 

@@ -25,7 +25,7 @@ public class GameControll : MonoBehaviour {
                 DCIAnim.Play("TextAnim");
                 collision.gameObject.transform.Find("Canvas").GetComponentInChildren<Text>().text = _textval.ToString();
                 if (int.Parse(collision.gameObject.transform.Find("Canvas").GetComponentInChildren<Text>().text) == 0){
-                    GameObject temmy = (GameObject)Instantiate(DisEmey);
+                    GameObject temmy = Instantiate(DisEmey);
                     temmy.transform.position = collision.gameObject.transform.position;
                     AudioManager.instance.Play("CubeBlast");
                     Color tempColor = collision.gameObject.GetComponent<SpriteRenderer>().color;
@@ -42,7 +42,7 @@ public class GameControll : MonoBehaviour {
             AudioManager.instance.Play("WhiteBallSelect");
             // Raises the shared volley size straight away; it is saved at the end of the volley.
             FootarManege.BOLLSCORE += 1;
-            GameObject temmophlus = (GameObject)Instantiate(DisPlus);
+            GameObject temmophlus = Instantiate(DisPlus);
             temmophlus.transform.position = collision.gameObject.transform.position;
             Destroy(collision.gameObject);
             Destroy(temmophlus, 2);

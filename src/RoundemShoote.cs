@@ -30,8 +30,7 @@ public class RoundemShoote : MonoBehaviour {
 			// same 400 force.
 			rb.velocity = Vector3.zero;
 
-			Vector3 myForword = PosShoote.transform.forward ;
-			rb.AddForce ((Vector2)(myForword * 400)) ;
+			rb.AddForce (PosShoote.transform.forward * 400) ;
 
 			// The deflector goes once hits reach FootarManege.BOLLSCORE, or after any hit while
 			// StopBalFag is false.
