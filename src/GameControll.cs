@@ -17,21 +17,20 @@ public class GameControll : MonoBehaviour {
             // The block's hit count is read from its label text, so that text must stay a plain
             // integer or int.Parse throws.
             int _textval = int.Parse(collision.gameObject.transform.Find("Canvas").GetComponentInChildren<Text>().text); //current  chid values
-            Animator DCIAnim = collision.gameObject.transform.Find("Canvas").GetComponentInChildren<Animator>();
+            Animator labelAnim = collision.gameObject.transform.Find("Canvas").GetComponentInChildren<Animator>();
             // Only a label above zero is lowered; a block reaching 0 is replaced by a burst in its
             // color, removed 2 s later.
             if (_textval > 0){
                 _textval= _textval-1;
-                DCIAnim.Play("TextAnim");
+                labelAnim.Play("TextAnim");
                 collision.gameObject.transform.Find("Canvas").GetComponentInChildren<Text>().text = _textval.ToString();
                 if (int.Parse(collision.gameObject.transform.Find("Canvas").GetComponentInChildren<Text>().text) == 0){
-                    GameObject temmy = Instantiate(DisEmey);
-                    temmy.transform.position = collision.gameObject.transform.position;
+                    GameObject emeyEffect = Instantiate(DisEmey);
+                    emeyEffect.transform.position = collision.gameObject.transform.position;
                     AudioManager.instance.Play("CubeBlast");
-                    Color tempColor = collision.gameObject.GetComponent<SpriteRenderer>().color;
-                    temmy.GetComponent<Renderer>().material.color = tempColor;
+                    emeyEffect.GetComponent<Renderer>().material.color = collision.gameObject.GetComponent<SpriteRenderer>().color;
                     Destroy(collision.gameObject);
-                    Destroy(temmy, 2);
+                    Destroy(emeyEffect, 2);
                 }
             }
         }
@@ -42,10 +41,10 @@ public class GameControll : MonoBehaviour {
             AudioManager.instance.Play("WhiteBallSelect");
             // Raises the shared volley size straight away; it is saved at the end of the volley.
             FootarManege.BOLLSCORE += 1;
-            GameObject temmophlus = Instantiate(DisPlus);
-            temmophlus.transform.position = collision.gameObject.transform.position;
+            GameObject plusEffect = Instantiate(DisPlus);
+            plusEffect.transform.position = collision.gameObject.transform.position;
             Destroy(collision.gameObject);
-            Destroy(temmophlus, 2);
+            Destroy(plusEffect, 2);
 
         }
     }

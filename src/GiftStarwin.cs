@@ -8,14 +8,14 @@ public class GiftStarwin : MonoBehaviour {
 
     public void Ok_btn_press()
     {      
-            Animator GSCW = gameObject.GetComponent<Animator>();
-            GSCW.Play("CloseGiftStarWin");
+            Animator anim = gameObject.GetComponent<Animator>();
+            anim.Play("CloseGiftStarWin");
     }
 
     public void Ok_btn_press2()
     {
-        Animator GSCW2 = gameObject.GetComponent<Animator>();
-        GSCW2.Play("CloseGiftStarWindow2");
+        Animator anim = gameObject.GetComponent<Animator>();
+        anim.Play("CloseGiftStarWindow2");
     }
     public void CloseGiftStarwin()
     {
