@@ -37,7 +37,7 @@ public class FootarManege : MonoBehaviour{
     /// </summary>
     public  static int BOLLSCORE = 1;
     private int BallCounter;
-    private Vector3 Shootepo;
+    private Vector3 ShooteDirection;
 
     public static List<GameObject> Rows = new List<GameObject>();
     Vector3[] pos = new Vector3[7];
@@ -115,13 +115,13 @@ public class FootarManege : MonoBehaviour{
                 for (int j = 0; j < SaveLoad.savedGames[i].ChildList.Count; j++){
 
                     if (SaveLoad.savedGames[i].ChildList[j].Tag == "Dusman"){
-                        GameObject EenyClone = Instantiate(Emey);
-                        EenyClone.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
-                        EenyClone.transform.Find("Canvas").GetComponentInChildren<Text>().text = SaveLoad.savedGames[i].ChildList[j].Value;
-                        EenyClone.GetComponent<SpriteRenderer>().color = SetColor(SaveLoad.savedGames[i].ChildList[j].Color);
-                        Animator anim = EenyClone.GetComponent<Animator>();//animartion
+                        GameObject EemyClone = Instantiate(Emey);
+                        EemyClone.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
+                        EemyClone.transform.Find("Canvas").GetComponentInChildren<Text>().text = SaveLoad.savedGames[i].ChildList[j].Value;
+                        EemyClone.GetComponent<SpriteRenderer>().color = SetColor(SaveLoad.savedGames[i].ChildList[j].Color);
+                        Animator anim = EemyClone.GetComponent<Animator>();//animartion
                         anim.Play("LoadState");//animartion
-                        EenyClone.transform.SetParent(empty.transform);
+                        EemyClone.transform.SetParent(empty.transform);
                     }
                     else if (SaveLoad.savedGames[i].ChildList[j].Tag == "PB"){
                         GameObject PBClone = Instantiate(PlushBall);
@@ -281,7 +281,7 @@ public class FootarManege : MonoBehaviour{
                 StopBalFag = true;
                 // Direction is taken once on release, so every ball in the volley flies the same
                 // path.
-                Shootepo = Spawn.transform.right; // getting vector directions
+                ShooteDirection = Spawn.transform.right; // getting vector directions
                 StartCoroutine("Fire"); //couroutine frie call
                 ShooteFlag = false; // shooteflag false
                 BallCounter = 0;
@@ -322,9 +322,9 @@ public class FootarManege : MonoBehaviour{
         CollBAll.Clear();
 
         for (int i = 0; i < TotalBall; i++){ // total count per ball create instantiate function 
-            GameObject pel = Instantiate(Ball, Spawn.position, Spawn.rotation);
-            rb = pel.GetComponent<Rigidbody2D>();
-           rb.AddForce(Shootepo * Speed);
+            GameObject BallClone = Instantiate(Ball, Spawn.position, Spawn.rotation);
+            rb = BallClone.GetComponent<Rigidbody2D>();
+           rb.AddForce(ShooteDirection * Speed);
            yield return new WaitForSeconds(0.1f);
         }
     }
@@ -394,8 +394,8 @@ public class FootarManege : MonoBehaviour{
         EmptyRow.transform.position = new Vector2(0, 3.8f); // empty row position
         List<int> Randomcontrollar = new List<int>();//randomisation ka code hai
 
-        bool DemoEemy = true;
-        bool DemoPBall = true; //per ball add kar rha hai
+        bool FirstEemy = true;
+        bool FirstPBall = true; //per ball add kar rha hai
 
         // The first slot is always a block and the second a plus-ball pickup, so every row holds
         // at least one of each when BoxStock is 2 or more.
@@ -405,8 +405,8 @@ public class FootarManege : MonoBehaviour{
             // Range(0, 15) gives 0 to 14; 0 leaves the slot empty, 5 to 7 give pickups, other
             // values give blocks.
             int BoxValue = Random.Range(0, 15);//random between 0 to 14
-            if (DemoEemy){
-                DemoEemy = false; 
+            if (FirstEemy){
+                FirstEemy = false; 
                 GameObject EemyClone = Instantiate(Emey);
                 EemyClone.transform.position = pos[Randompos];
                 Animator anim1 = EemyClone.GetComponent<Animator>();
@@ -417,9 +417,9 @@ public class FootarManege : MonoBehaviour{
                 EemyClone.transform.SetParent(EmptyRow.transform);
                 
             }
-            else if (DemoPBall){
+            else if (FirstPBall){
                
-                DemoPBall = false;
+                FirstPBall = false;
                 MaxValue++;
                 GameObject PlushBallClone = Instantiate(PlushBall);
                 PlushBallClone.transform.position = pos[Randompos];
@@ -443,9 +443,9 @@ public class FootarManege : MonoBehaviour{
                 BouncBallClone.transform.SetParent(EmptyRow.transform);
             }
             else if (BoxValue == 6){
-                GameObject ramdballclone = Instantiate(RundomBall);
-                ramdballclone.transform.position = pos[Randompos];
-                ramdballclone.transform.SetParent(EmptyRow.transform);
+                GameObject RandomBallClone = Instantiate(RundomBall);
+                RandomBallClone.transform.position = pos[Randompos];
+                RandomBallClone.transform.SetParent(EmptyRow.transform);
             }
             else if (BoxValue == 7){
                 GameObject StarClone = Instantiate(star);

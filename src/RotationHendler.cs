@@ -14,14 +14,14 @@ public class RotationHendler : MonoBehaviour {
 		float rotz = Mathf.Atan2 (diff.y , diff.x) * Mathf.Rad2Deg ;
 		Quaternion vRotation = Quaternion.AngleAxis (rotz , Vector3.forward) ;
 
-		Quaternion cSpin0 = new Quaternion( 0, 0, 1, .10f );
-		Quaternion cSpin90 = new Quaternion( 0, 0, .10f, 1);
+		Quaternion leftLimit = new Quaternion( 0, 0, 1, .10f );
+		Quaternion rightLimit = new Quaternion( 0, 0, .10f, 1);
 
 
 		if (vRotation.w < .10) {
-			transform.rotation = cSpin0 ;
+			transform.rotation = leftLimit ;
 		} else if (vRotation.z < .10) {
-			transform.rotation = cSpin90 ;
+			transform.rotation = rightLimit ;
 
 		} else {
 			transform.rotation = Quaternion.Slerp (transform.rotation , vRotation , speed * Time.deltaTime) ; 
