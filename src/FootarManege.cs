@@ -88,9 +88,9 @@ public class FootarManege : MonoBehaviour{
 
 
     /// <summary>
-    /// Order matters: colors go to SaveLoad before Load, rows are rebuilt before the saved counters
-    /// are read, and pos is filled last, so CreateEmey must not run before then; the fresh-game
-    /// path defers it by 1.3 s.
+    /// Order matters: colors go to SaveLoad before Load, the scores are read before the rows are
+    /// rebuilt so a restored game over can raise the best score, and pos is filled last, so
+    /// CreateEmey must not run before then; the fresh-game path defers it by 1.3 s.
     /// </summary>
     void Start(){
         SaveLoad.color1 = color1;
@@ -106,8 +106,13 @@ public class FootarManege : MonoBehaviour{
         // Each saved row is rebuilt by tag; children with any other tag are skipped and the row
         // then holds fewer children.
         SaveLoad.Load();
+        BestScore = PlayerPrefs.GetInt("BestScore", 0);
 
         if (SaveLoad.savedGames.Count > 0){
+            // Missing key defaults to 1 although a fresh game starts at 0.
+            Score = PlayerPrefs.GetInt("Score", 1);
+            MainGameFlag = false;
+            StopBalFag = false;
 
             for (int i = 0; i < SaveLoad.savedGames.Count; i++){
                 GameObject empty = Instantiate(Row);
@@ -170,12 +175,6 @@ public class FootarManege : MonoBehaviour{
                         BestScore = Score;
                     }
                 }
-                else{
-                    // Each row overwrites the flags, so only the last loaded row decides whether
-                    // input is open.
-                    MainGameFlag = false;
-                    StopBalFag = false;
-                }
                 Rows.Add(empty);
 
 
@@ -183,8 +182,6 @@ public class FootarManege : MonoBehaviour{
             } 
             StopBallPo = PlayerPrefs.GetFloat("BallPo", 0);
             BOLLSCORE = PlayerPrefs.GetInt("TBall", 1);
-            // Missing key defaults to 1 although a fresh game starts at 0.
-            Score = PlayerPrefs.GetInt("Score", 1);
             GameControll.BoxCallCount = PlayerPrefs.GetInt("BoxCallCount", 0);
         }
         else{
@@ -196,7 +193,6 @@ public class FootarManege : MonoBehaviour{
             LastPopup.SetActive(false);
             Invoke("CreateEmey", 1.3f);
         }
-        BestScore = PlayerPrefs.GetInt("BestScore", 0);
 
         Heandler.SetActive(false);//Heandler Inactive
 
@@ -411,8 +407,7 @@ public class FootarManege : MonoBehaviour{
                 EemyClone.transform.position = pos[Randompos];
                 Animator anim1 = EemyClone.GetComponent<Animator>();
                 anim1.Play("CreatePrefabsAnim");
-                // Range(1, 5) gives 1 to 4, so color5 never appears on new blocks.
-                EemyClone.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 5)); //get color different color
+                EemyClone.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 6)); //get color different color
                 EemyClone.transform.Find("Canvas").GetComponentInChildren<Text>().text = Score.ToString();
                 EemyClone.transform.SetParent(EmptyRow.transform);
                 
@@ -432,7 +427,7 @@ public class FootarManege : MonoBehaviour{
                 EemyClone.transform.position = pos[Randompos];
                 Animator anim1 = EemyClone.GetComponent<Animator>();
                 anim1.Play("CreatePrefabsAnim");
-                EemyClone.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 5));
+                EemyClone.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 6));
                 EemyClone.transform.Find("Canvas").GetComponentInChildren<Text>().text = Score.ToString();
                 EemyClone.transform.SetParent(EmptyRow.transform);
 
@@ -537,11 +532,13 @@ public class FootarManege : MonoBehaviour{
     }
 
     /// <summary>
-    /// Balls that rest on the floor are counted again each physics step, so BallCounter can pass
-    /// TotalBall in one volley.
+    /// A ball resting on the floor is counted only once; a "BB" ball turned "Ball2" on landing is
+    /// counted here.
     /// </summary>
     void OnCollisionStay2D(Collision2D collision){
-        OnCollisionEnter2D(collision);
+        if (!CollBAll.Contains(collision.gameObject)){
+            OnCollisionEnter2D(collision);
+        }
         Debug.Log("OncollisionStayCall");
     }
 

@@ -30,14 +30,20 @@ public class GameTests {
 
 	string SaveFile { get { return Path.Combine (dataPath, "savedGames.nik") ; } }
 
-	// Saves a board of one row at y, as SaveLoad would.
+	// Adds a row at y to the saved board, as SaveLoad would.
 	void Save (float y, params SavedChild[] items) {
 		SavedRow row = new SavedRow { Y = y } ;
 		row.ChildList.AddRange (items) ;
 		foreach (SavedChild item in items)
 			item.Y = y + 0.14f ;
+		XmlSerializer serializer = new XmlSerializer (typeof (List<SavedRow>)) ;
+		List<SavedRow> rows = new List<SavedRow> () ;
+		if (File.Exists (SaveFile))
+			using (FileStream file = File.OpenRead (SaveFile))
+				rows = (List<SavedRow>) serializer.Deserialize (file) ;
+		rows.Add (row) ;
 		using (FileStream file = File.Create (SaveFile))
-			new XmlSerializer (typeof (List<SavedRow>)).Serialize (file, new List<SavedRow> { row }) ;
+			serializer.Serialize (file, rows) ;
 	}
 
 	static SavedChild Item (string tag, float x, string value = null) {
@@ -200,9 +206,14 @@ public class GameTests {
 	[Fact]
 	public void TheVolleyEndMovesTheRowsAddsOneAndSaves () {
 		Save (2.923f, Item ("Dusman", -0.873f, "5")) ;
+		PlayerPrefs.SetInt ("TBall", 2) ;
 		Play () ;
-		Run ("shoot 0 3") ;
-		Program.Balls ()[0].transform.position = new Vector3 (1.5f, -3.3f) ;
+		Run ("shoot 0 3", "wait 0.2") ;
+		GameObject ball = Program.Balls ()[0], floor = Object.FindObjectOfType<FootarManege> ().gameObject ;
+		ball.transform.position = new Vector3 (1.5f, -3.3f) ;
+		Engine.Touch (ball, floor) ;
+		floor.SendMessage ("OnCollisionStay2D", new Collision2D { gameObject = ball }) ;
+		Assert.Equal (2.923f, FootarManege.Rows[0].transform.position.y) ;
 		string screen = Run ("land") ;
 		Assert.Contains ("0 Dusman 5 at -0.873 2.186", screen) ;
 		Assert.Contains ("1 Dusman 2 at", screen) ;
@@ -260,7 +271,10 @@ public class GameTests {
 	[Fact]
 	public void RetryAfterGameOverReturnsToTheMenu () {
 		Save (-3.216f, Item ("Dusman", 0, "3")) ;
+		Save (3.8f, Item ("Dusman", 0, "4")) ;
 		Assert.Contains ("[Retry_btn_press]", Play ()) ;
+		Run ("shoot 0 3", "wait 0.2") ;
+		Assert.Empty (Program.Balls ()) ;
 		Assert.StartsWith ("scene 0", Run ("tap Retry_btn_press")) ;
 	}
 
